@@ -621,7 +621,8 @@ namespace MPDeclareUI
                     eldCB.IsChecked.GetValueOrDefault(false),
                     shuffleBound,
                     maxSameInstances,
-                    intervalSplits
+                    intervalSplits,
+                    uspacesCB.IsChecked.GetValueOrDefault(false)
                     );
             }
             catch(Exception ex)

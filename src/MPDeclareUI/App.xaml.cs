@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace MPDeclareUI
+{
+    public partial class App : Application
+    {
+    }
+}
