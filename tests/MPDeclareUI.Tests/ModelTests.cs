@@ -42,6 +42,9 @@ namespace MPDeclareUI.Tests
 
             Assert.Equal(new[] { 0, 2, 1, 1 }, model.Data.Values.Select(i => i.RefCount));
 
+            model.Activities[2].AddData(new AttributeWrapper(model.Data, "TransportType"));
+            Assert.Equal(2, model.Data["TransportType"].RefCount);
+
             model.Activities[2].RemoveData("TransportType");
 
             Assert.Equal(1, model.Data["TransportType"].RefCount);

@@ -34,6 +34,7 @@ namespace MPDeclareUI.Models
             var other = this.data.FirstOrDefault(i => i.Name == data.Name);
             if (other != null)
             {
+                other.Unreference();
                 this.data.Remove(other);
             }
             this.data.Add(data);
