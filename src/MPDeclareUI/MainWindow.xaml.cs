@@ -49,9 +49,9 @@ namespace MPDeclareUI
             activityNameTextBox.Focus();
         }
 
-        private MPDeclareUI.Models.Error AddActivity(string name)
+        private Error AddActivity(string name)
         {
-            if (model.Activities.Any(i => i.Name == name)) return MPDeclareUI.Models.Error.Fail(string.Format("Activity {0} already exists", name));
+            if (model.Activities.Any(i => i.Name == name)) return Error.Fail(string.Format("Activity {0} already exists", name));
 
             var activity = new Activity { Name = name };
 
@@ -63,7 +63,7 @@ namespace MPDeclareUI
 
             model.Activities.Add(activity);
 
-            return MPDeclareUI.Models.Error.Success;
+            return Error.Success;
         }
 
 
