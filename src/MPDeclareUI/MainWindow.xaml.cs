@@ -520,9 +520,9 @@ namespace MPDeclareUI
                         model.Constraints.Add(new Constraint(
                             constraintTypes.First(x => x.Name == i.Name && x.HasNumericParam == i.HasNumericParam),
                             model.Activities.First(x => x.Name == i.A),
-                            i.dataA,
+                            i.funcA,
                             model.Activities.FirstOrDefault(x => x.Name == i.B),
-                            i.dataB,
+                            i.funcB,
                             i.N
                             ));
                     }

@@ -42,7 +42,7 @@ namespace MPDeclareUI
         /// Reads a model file and hands its activities, then its data attributes, then its bindings
         /// (activity, attribute), then its constraints to the callbacks.
         /// </summary>
-        public static Error Load(String fileName, Func<String, Error> addActivity, Action<DataAttribute> addData, Action<String, String> bind, Action<Constraint2> addConstraint)
+        public static Error Load(String fileName, Func<String, Error> addActivity, Action<DataAttribute> addData, Action<String, String> bind, Action<ConstraintDefinition> addConstraint)
         {
             String[] lines;
             try
@@ -91,7 +91,7 @@ namespace MPDeclareUI
             return Error.Success;
         }
 
-        private static Tuple<int, Func<Error>> Parse(String line, Func<String, Error> addActivity, Action<DataAttribute> addData, Action<String, String> bind, Action<Constraint2> addConstraint)
+        private static Tuple<int, Func<Error>> Parse(String line, Func<String, Error> addActivity, Action<DataAttribute> addData, Action<String, String> bind, Action<ConstraintDefinition> addConstraint)
         {
             Match m;
             if ((m = activityLine.Match(line)).Success)
@@ -109,7 +109,7 @@ namespace MPDeclareUI
 
             if ((m = constraintLine.Match(line)).Success)
             {
-                var constraint = new Constraint2 { Name = m.Groups[1].Value, A = m.Groups[2].Value, dataA = m.Groups[4].Value };
+                var constraint = new ConstraintDefinition { Name = m.Groups[1].Value, A = m.Groups[2].Value, funcA = m.Groups[4].Value };
                 if (m.Groups[3].Success)
                 {
                     int n;
@@ -117,11 +117,11 @@ namespace MPDeclareUI
                     constraint.N = n;
                     if (!constraint.HasNumericParam)
                     {
-                        var functions = constraint.dataA.Split(new[] { " |" }, 2, StringSplitOptions.None);
+                        var functions = constraint.funcA.Split(new[] { " |" }, 2, StringSplitOptions.None);
                         if (functions.Length != 2) return null;
                         constraint.B = m.Groups[3].Value;
-                        constraint.dataA = functions[0];
-                        constraint.dataB = functions[1];
+                        constraint.funcA = functions[0];
+                        constraint.funcB = functions[1];
                     }
                 }
                 return Step(3, () => addConstraint(constraint));

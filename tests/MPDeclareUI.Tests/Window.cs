@@ -67,7 +67,7 @@ namespace MPDeclareUI.Tests
                 i => AddActivity(i),
                 i => AddData(i),
                 (i, j) => BindData(Model.Activities.First(x => x.Name == i), Model.Data[j]),
-                i => AddConstraint(i.Name, i.HasNumericParam, i.A, i.dataA, i.B, i.dataB, i.N));
+                i => AddConstraint(i.Name, i.HasNumericParam, i.A, i.funcA, i.B, i.funcB, i.N));
         }
 
         private Error AddActivity(String name)
